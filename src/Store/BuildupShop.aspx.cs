@@ -6,8 +6,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using EvreTix.Common;
-using EvreTix.BLL;
+using ZoomLa.Common;
+using ZoomLa.BLL;
 
 public partial class Store_BuildupShop : System.Web.UI.Page
 {
@@ -36,7 +36,7 @@ public partial class Store_BuildupShop : System.Web.UI.Page
             {
                 #region 团购信息
 
-                EvreTix.Model.M_UserProduct info = bll.GetproductByid(int.Parse(ViewState["id"].ToString()));
+                ZoomLa.Model.M_UserProduct info = bll.GetproductByid(int.Parse(ViewState["id"].ToString()));
 
                 lblimg.Text = getproimg(info.ID.ToString());
                 lblProName.Text = info.Proname;
@@ -127,7 +127,7 @@ public partial class Store_BuildupShop : System.Web.UI.Page
     {
 
         int id = DataConverter.CLng(proid);
-        EvreTix.Model.M_UserProduct Pro = bll.GetproductByid(id);
+        ZoomLa.Model.M_UserProduct Pro = bll.GetproductByid(id);
         string Thumbnails = "";
         string img = Pro.Thumbnails;
         if (!string.IsNullOrEmpty(img))
@@ -146,16 +146,16 @@ public partial class Store_BuildupShop : System.Web.UI.Page
     }
     public string getUserName(string uid)
     {
-        EvreTix.Model.M_UserInfo bf = buser.GetUserByUserID(int.Parse(uid));
+        ZoomLa.Model.M_UserInfo bf = buser.GetUserByUserID(int.Parse(uid));
         return bf.UserName;
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        EvreTix.Model.M_ShopCompete info = new EvreTix.Model.M_ShopCompete();
+        ZoomLa.Model.M_ShopCompete info = new ZoomLa.Model.M_ShopCompete();
         buser.CheckIsLogin();
 
-        EvreTix.Model.M_UserProduct yinfo = bll.GetproductByid(int.Parse(ViewState["id"].ToString()));
-        EvreTix.Model.M_UserInfo uinfo = buser.GetLogin();
+        ZoomLa.Model.M_UserProduct yinfo = bll.GetproductByid(int.Parse(ViewState["id"].ToString()));
+        ZoomLa.Model.M_UserInfo uinfo = buser.GetLogin();
         if (uinfo.Purse >= DataConverter.CDouble(yinfo.CautionMoney) * int.Parse(txtNum.Text))
         {
             buser.MinusPurse(uinfo.UserID, DataConverter.CDouble(yinfo.CautionMoney) * int.Parse(txtNum.Text));

@@ -1,0 +1,7 @@
+namespace ZoomLa.Components
+{
+    public class SiteOption
+    {
+        public string TemplateDir { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZoomLa.Model
+{
+    public class M_UserInfo
+    {
+        public int UserID { get; set; }
+        public string UserName { get; set; } = "";
+        public int GroupID { get; set; }
+        public double Purse { get; set; }
+    }
+}
