@@ -66,6 +66,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                 String memberName = StringHelper.MD5A(username, 5, 10);
                 String orderall = OrderName + "-" + OrderTimestring + "-" + memberName;
                 HttpContext.Current.Response.Cookies["Shopby"]["OrderNo"] = orderall;
+                HttpContext.Current.Request.Cookies.Set(HttpContext.Current.Response.Cookies["Shopby"]);
             }
 
             string OrderG = HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"];
