@@ -79,7 +79,7 @@ namespace Store.Tests
     /// <summary>A browser: keeps cookies; a postback sends back the page's hidden fields with the given control values.</summary>
     public class Client
     {
-        readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
+        readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
         public string Url, Html;
 
         public Client Get(string path)
@@ -111,7 +111,13 @@ namespace Store.Tests
         Client Send(HttpRequestMessage request)
         {
             HttpResponseMessage response = http.SendAsync(request).Result;
-            Url = response.RequestMessage.RequestUri.ToString();
+            Url = request.RequestUri.ToString();
+            if (response.Headers.Location != null)
+            {
+                // Mono writes the redirect's address as raw UTF-8, which a browser reads as UTF-8.
+                string location = Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(response.Headers.Location.OriginalString));
+                return Send(new HttpRequestMessage(HttpMethod.Get, new Uri(new Uri(Url), location)));
+            }
             Html = Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result);
             return this;
         }
