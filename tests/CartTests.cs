@@ -71,5 +71,28 @@ namespace Store.Tests
             Assert.Equal("系统消息：加入购物车失败！缺货!系统不允许缺货时购买!", browser.Text("Label1"));
             Assert.Equal("0", browser.Text("Allnum"));
         }
+
+        [Fact]
+        public void FestivalPriceAndDiscountRateApply()
+        {
+            string festival = Product(", FestPeriod, FestlPrice", ", date('now', '-1 day') || '|' || date('now', '+2 day'), 8");
+            var browser = new Client().Login(site.NewUser()).Get("/Store/StoreCart.aspx?id=" + festival + "&Pronum=2");
+            Assert.Equal("16.00", browser.Text("alljiage"));
+            browser.Get("/Store/StoreCart.aspx?id=" + Product(", Rateset, Rate", ", 1, 20") + "&Pronum=1");
+            Assert.Equal("24.00", browser.Text("alljiage"));
+        }
+
+        [Fact]
+        public void ElevenLinesMakeTwoPages()
+        {
+            var browser = new Client().Login(site.NewUser());
+            for (int i = 0; i < 11; i++) browser.Get("/Store/StoreCart.aspx?id=" + Product() + "&Pronum=1");
+            Assert.Equal("11", browser.Text("Allnum"));
+            Assert.Equal(10, System.Text.RegularExpressions.Regex.Matches(browser.Html, "menu=del").Count);
+            browser.Post("__EVENTTARGET", "DropDownList1", "DropDownList1", "2");
+            Assert.Equal("2", browser.Text("Nowpage"));
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(browser.Html, "menu=del"));
+            Assert.Equal("110.00", browser.Text("alljiage"));
+        }
     }
 }

@@ -70,5 +70,17 @@ namespace Store.Tests
             Assert.Contains("alert('你的价格低于最高竞拍价！是无效价格！请重新输入竞拍价格！')", browser.Html);
             Assert.Equal("120.0", site.Sql("SELECT group_concat(PMoney) FROM ShopCompete WHERE ProID=" + id));
         }
+
+        [Fact]
+        public void EndedGroupBuyAndAuctionAreClosed()
+        {
+            var browser = new Client().Login(site.NewUser(100));
+            browser.Get("/Store/BuildupShop.aspx?id=" + site.NewProduct("Proname, Colonel, ColoneState", "'g', 1, 3"));
+            Assert.Contains("该商品的团购时间已经结束", browser.Text("Label1"));
+            Assert.Contains("disabled=\"disabled\" id=\"Button1\"", browser.Html);
+            browser.Get("/Store/CompeteShop.aspx?id=" + site.NewProduct("Proname, Colonel, ColonelTime", "'a', 2, datetime('now', 'localtime', '-25 hours')"));
+            Assert.Contains("该商品的竞拍时间已经结束", browser.Text("Label1"));
+            Assert.Contains("disabled=\"disabled\" id=\"Button1\"", browser.Html);
+        }
     }
 }
