@@ -2,8 +2,6 @@ namespace ZoomLa.Model
 {
     public class M_ModelInfo
     {
-        public int ModelID { get; set; }
-        public string ModelName { get; set; } = "";
         public string ContentModule { get; set; } = "";
     }
 }

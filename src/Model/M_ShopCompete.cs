@@ -4,7 +4,6 @@ namespace ZoomLa.Model
 {
     public class M_ShopCompete
     {
-        public int ID { get; set; }
         public int ProID { get; set; }
         public int UserID { get; set; }
         public double PMoney { get; set; }

@@ -2,7 +2,6 @@ namespace ZoomLa.Model
 {
     public class M_Uinfo
     {
-        public int UserID { get; set; }
         public string Mobile { get; set; } = "";
     }
 }

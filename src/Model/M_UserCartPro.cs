@@ -14,6 +14,5 @@ namespace ZoomLa.Model
         public double AllMoney { get; set; }
         public string Username { get; set; } = "";
         public DateTime Addtime { get; set; } = DateTime.Now;
-        public int Orderid { get; set; }
     }
 }

@@ -37,6 +37,5 @@ namespace ZoomLa.Model
         public int ColonelNowNum { get; set; }
         public int ColoneState { get; set; }
         public DateTime ColonelTime { get; set; } = DateTime.Now;
-        public string Procontent { get; set; } = "";
     }
 }
