@@ -1,8 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
+using System.Linq;
 using System.Reflection;
 using System.Web;
 
@@ -65,21 +65,21 @@ namespace ZoomLa.Common
         }
 
         /// <summary>
+        /// 模型中除主键外的属性
+        /// </summary>
+        private static PropertyInfo[] Columns(object model, string key)
+        {
+            return model.GetType().GetProperties().Where(p => !p.Name.Equals(key, StringComparison.OrdinalIgnoreCase)).ToArray();
+        }
+
+        /// <summary>
         /// 插入模型除主键外的全部属性
         /// </summary>
         public static bool Insert(string table, string key, object model)
         {
-            List<string> columns = new List<string>();
-            List<string> names = new List<string>();
-            List<object> values = new List<object>();
-            foreach (PropertyInfo p in model.GetType().GetProperties())
-            {
-                if (p.Name.Equals(key, StringComparison.OrdinalIgnoreCase)) { continue; }
-                columns.Add(p.Name);
-                names.Add("@p" + values.Count);
-                values.Add(p.GetValue(model, null));
-            }
-            return Execute("INSERT INTO " + table + " (" + string.Join(",", columns) + ") VALUES (" + string.Join(",", names) + ")", values.ToArray()) > 0;
+            PropertyInfo[] columns = Columns(model, key);
+            return Execute("INSERT INTO " + table + " (" + string.Join(",", columns.Select(p => p.Name)) + ") VALUES ("
+                + string.Join(",", columns.Select((p, i) => "@p" + i)) + ")", columns.Select(p => p.GetValue(model, null)).ToArray()) > 0;
         }
 
         /// <summary>
@@ -87,17 +87,10 @@ namespace ZoomLa.Common
         /// </summary>
         public static bool Update(string table, string key, object model)
         {
-            List<string> sets = new List<string>();
-            List<object> values = new List<object>();
-            object id = null;
-            foreach (PropertyInfo p in model.GetType().GetProperties())
-            {
-                if (p.Name.Equals(key, StringComparison.OrdinalIgnoreCase)) { id = p.GetValue(model, null); continue; }
-                sets.Add(p.Name + "=@p" + values.Count);
-                values.Add(p.GetValue(model, null));
-            }
-            values.Add(id);
-            return Execute("UPDATE " + table + " SET " + string.Join(",", sets) + " WHERE " + key + "=@p" + (values.Count - 1), values.ToArray()) > 0;
+            PropertyInfo[] columns = Columns(model, key);
+            object id = model.GetType().GetProperty(key).GetValue(model, null);
+            return Execute("UPDATE " + table + " SET " + string.Join(",", columns.Select((p, i) => p.Name + "=@p" + i)) + " WHERE " + key + "=@p" + columns.Length,
+                columns.Select(p => p.GetValue(model, null)).Concat(new[] { id }).ToArray()) > 0;
         }
 
         /// <summary>
