@@ -36,6 +36,8 @@ namespace Store.Tests
             var browser = new Client().Login(user).Get("/Store/StoreCart.aspx?id=" + Product() + "&Pronum=1");
             browser.Get("/Store/StoreCart.aspx?id=" + Product() + "&Pronum=3");
             string line = site.Sql("SELECT MAX(id) FROM UserCartPro");
+            new Client().Login(site.NewUser()).Get("/Store/StoreCart.aspx?menu=del&cid=" + line);
+            Assert.Equal("40.0|4", site.Sql("SELECT AllMoney || '|' || Pronum FROM UserCart WHERE Username='" + user + "'"));
             browser.Get("/Store/StoreCart.aspx?menu=del&cid=" + line);
             Assert.Equal("删除购物车内商品ID:" + line + "成功!", browser.Text("Label1"));
             Assert.Equal("1", browser.Text("Allnum"));
@@ -60,6 +62,9 @@ namespace Store.Tests
             string id = Product(", Wholesales, Wholesalesinfo", ", 1, '5|8,10|7,20|6'");
             var browser = new Client().Login(site.NewUser()).Get("/Store/StoreCart.aspx?id=" + id + "&Pronum=12");
             Assert.Equal("84.00", browser.Text("alljiage"));
+            browser.Get("/Store/StoreCart.aspx?id=" + Product(", Wholesalesinfo", ", ''") + "&Pronum=1");
+            browser.Get("/Store/StoreCart.aspx?id=" + Product(", Wholesales, Wholesalesinfo", ", 1, '5|8'") + "&Pronum=2");
+            Assert.Equal("114.00", browser.Text("alljiage"));
         }
 
         [Fact]

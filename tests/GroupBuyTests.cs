@@ -21,7 +21,10 @@ namespace Store.Tests
             var browser = new Client().Login(user).Get("/Store/StoreCart.aspx?id=" + id + "&Pronum=1");
             Assert.Contains("/Store/BuildupShop.aspx?Pronum=1&id=" + id, browser.Url);
             Assert.Equal("团购杯", browser.Text("lblProName"));
-            browser.Post("txtNum", "3", "Button1", "参加团购");
+            browser.Post("txtNum", "-2", "Button1", "参加团购");
+            Assert.Contains("alert('参团数量必须大于0！')", browser.Html);
+            Assert.Equal("100.0", Purse(user));
+            browser.Get("/Store/BuildupShop.aspx?id=" + id).Post("txtNum", "3", "Button1", "参加团购");
             Assert.Equal("40.0", Purse(user));
             browser.Get("/Store/BuildupShop.aspx?id=" + id);
             Assert.Equal("3", browser.Text("lblParticipatenum"));
@@ -63,8 +66,12 @@ namespace Store.Tests
         public void BidNotAboveTheHighestIsRefused()
         {
             string id = site.NewProduct("Proname, Colonel, ColonelMoney, CautionMoney", "'a', 2, 100, 30");
-            var browser = new Client().Login(site.NewUser(100)).Get("/Store/CompeteShop.aspx?id=" + id).Post("txtMoney", "90", "Button1", "出价");
+            string user = site.NewUser(100);
+            var browser = new Client().Login(user).Get("/Store/CompeteShop.aspx?id=" + id).Post("txtMoney", "90", "Button1", "出价");
             Assert.Contains("alert('你的价格低于最高竞拍价！是无效价格！请重新输入竞拍价格！')", browser.Html);
+            browser.Get("/Store/CompeteShop.aspx?id=" + id).Post("txtMoney", "1OO", "Button1", "出价");
+            Assert.Contains("alert('你的价格低于最高竞拍价！是无效价格！请重新输入竞拍价格！')", browser.Html);
+            Assert.Equal("100.0", Purse(user));
             browser.Get("/Store/CompeteShop.aspx?id=" + id).Post("txtMoney", "120", "Button1", "出价");
             browser.Get("/Store/CompeteShop.aspx?id=" + id).Post("txtMoney", "120", "Button1", "出价");
             Assert.Contains("alert('你的价格低于最高竞拍价！是无效价格！请重新输入竞拍价格！')", browser.Html);

@@ -41,7 +41,7 @@ namespace Store.Tests
         [Fact]
         public void SubmitsTheCartAsAnOrderAndGoesOnToPayment()
         {
-            string a = Product("a", 100), b = site.NewProduct("Proname, LinPrice, Stock", "'b', 5, 100");
+            string a = Product("a", 100), b = site.NewProduct("Proname, LinPrice, Stock", "'b', 5, 2");
             string user = Shopper();
             var browser = Fill(new Client().Login(user), a, b);
             string cart = site.Sql("SELECT id FROM UserCart WHERE Username='" + user + "'");
@@ -50,7 +50,7 @@ namespace Store.Tests
             Assert.StartsWith("DD", order);
             Assert.Contains("location.href='/Store/StockOrderOver.aspx?OrderCode=" + order + "'", browser.Html);
             Assert.Equal("张三|30.0", site.Sql("SELECT Receiver || '|' || Ordersamount FROM UserOrderList WHERE OrderNo='" + order + "'"));
-            Assert.Equal("98|98", site.Sql("SELECT group_concat(Stock, '|') FROM UserProduct WHERE ID IN (" + a + "," + b + ")"));
+            Assert.Equal("98|0", site.Sql("SELECT group_concat(Stock, '|') FROM UserProduct WHERE ID IN (" + a + "," + b + ")"));
             Assert.Equal("", site.Sql("SELECT id FROM UserCart WHERE id=" + cart));
             Assert.Equal("2", site.Sql("SELECT COUNT(*) FROM UserCartPro p JOIN UserOrderList o ON p.Orderid=o.id WHERE o.OrderNo='" + order + "'"));
             browser.Get("/Store/StockOrderOver.aspx?OrderCode=" + order).Post("Button1", "在线支付");
@@ -78,6 +78,7 @@ namespace Store.Tests
                 var browser = Fill(new Client().Login(user), Product("a", 100));
                 Assert.Contains("<b>备注：</b></li>\r\n<li style='width:75%'><input type=\"text\" name=\"txt_Remark\" />", browser.Html);
                 Assert.Contains("备注不能为空!", browser.Post(Form(browser)).Html);
+                Assert.Equal("0|1", site.Sql("SELECT (SELECT COUNT(*) FROM UserOrderList WHERE AddUser='" + user + "') || '|' || COUNT(*) FROM UserCart WHERE Username='" + user + "'"));
                 Fill(browser, Product("b", 100)).Post(Form(browser, "txt_Remark", "不要坏词"));
                 Assert.Equal("不要**", site.Sql("SELECT v.FieldValue FROM OrderFieldValue v JOIN UserOrderList o ON v.OrderID=o.id WHERE o.AddUser='" + user + "' AND v.FieldName='Remark'"));
             }
@@ -88,11 +89,33 @@ namespace Store.Tests
         }
 
         [Fact]
+        public void FixedTimeServiceAddsTheSiteFee()
+        {
+            string user = Shopper();
+            var browser = new Client().Login(user).Get("/Store/StoreCart.aspx?id=" + Product("a", 100) + "&Pronum=2").Get("/Store/StoreOrder.aspx?types=1");
+            browser.Post(Form(browser, "rblTime", "定点服务", "hf", "0", "txtDatas", "2026-12-20", "txtTimes", "10:00"));
+            Assert.Equal("30.0|定点服务|10:00", site.Sql("SELECT Ordersamount || '|' || Deveryinfo FROM UserOrderList WHERE AddUser='" + user + "'"));
+        }
+
+        [Fact]
+        public void AnotherUsersCartIsNeitherShownNorOrdered()
+        {
+            string alice = Shopper(), bob = Shopper();
+            var browser = Fill(new Client().Login(alice), Product("a", 100)).Login(bob);
+            Assert.Contains("无购物车信息", browser.Get("/Store/StoreCart.aspx").Text("Label1"));
+            Assert.DoesNotContain("menu=del", browser.Html);
+            browser.Get("/Store/StoreOrder.aspx").Post(Form(browser));
+            Assert.Equal("无购物车信息!请把商品加入购物车!", browser.Text("Label1"));
+            Fill(browser, Product("b", 100)).Post(Form(browser));
+            Assert.Equal("20.0|1", site.Sql("SELECT Ordersamount || '|' || (SELECT COUNT(*) FROM UserCart WHERE Username='" + alice + "') FROM UserOrderList WHERE AddUser='" + bob + "'"));
+        }
+
+        [Fact]
         public void SavedAddressesFillTheFormAndANewOneIsSaved()
         {
             string user = Shopper();
-            site.Sql("INSERT INTO UserRecei (UserID, ReceivName, Provinces, Street, Zipcode, Email, phone, MobileNum, isDefault) SELECT UserID, '李四', '北京 北京', '长安街2号', '100000', 'l@b.cn', '', '13900000002', 0 FROM Users WHERE UserName='" + user + "';"
-                + "INSERT INTO UserRecei (UserID, ReceivName, Provinces, Street, Zipcode, Email, phone, MobileNum, isDefault) SELECT UserID, '王五', '浙江 杭州', '西湖路3号', '310000', 'w@b.cn', '0571-1', '', 1 FROM Users WHERE UserName='" + user + "'");
+            site.Sql("INSERT INTO UserRecei (UserID, ReceivName, Provinces, Street, Zipcode, Email, phone, MobileNum, isDefault) SELECT UserID, '李四', '北京 北京', '长安街2号', '100000', 'l@b.cn', '', '13900000002', 1 FROM Users WHERE UserName='" + user + "';"
+                + "INSERT INTO UserRecei (UserID, ReceivName, Provinces, Street, Zipcode, Email, phone, MobileNum, isDefault) SELECT UserID, '王五', '浙江 杭州', '西湖路3号', '310000', 'w@b.cn', '0571-1', '', 0 FROM Users WHERE UserName='" + user + "'");
             var browser = Fill(new Client().Login(user), Product("a", 100));
             Assert.Contains("value=\"李四\" name=\"Receiver\"", browser.Html);
             Assert.Contains("value=\"北京省北京市长安街2号\" name=\"Jiedao\"", browser.Html);

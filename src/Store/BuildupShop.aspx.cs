@@ -156,6 +156,11 @@ public partial class Store_BuildupShop : System.Web.UI.Page
 
         ZoomLa.Model.M_UserProduct yinfo = bll.GetproductByid(int.Parse(ViewState["id"].ToString()));
         ZoomLa.Model.M_UserInfo uinfo = buser.GetLogin();
+        if (int.Parse(txtNum.Text) <= 0)
+        {
+            Response.Write("<script>alert('参团数量必须大于0！');location.href='BuildupShop.aspx?id=" + ViewState["id"] + "'</script>");
+            return;
+        }
         if (uinfo.Purse >= DataConverter.CDouble(yinfo.CautionMoney) * int.Parse(txtNum.Text))
         {
             buser.MinusPurse(uinfo.UserID, DataConverter.CDouble(yinfo.CautionMoney) * int.Parse(txtNum.Text));

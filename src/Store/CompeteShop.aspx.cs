@@ -164,10 +164,11 @@ public partial class Store_CompeteShop : System.Web.UI.Page
         buser.CheckIsLogin();
         M_UserProduct m_pro = bll.GetproductByid(int.Parse(ViewState["id"].ToString()));
         M_UserInfo m_user = buser.GetLogin();
+        double deposit = 0;
         if (this.bsc.SelectUser(buser.GetLogin().UserID.ToString(), ViewState["id"].ToString()).Rows.Count <= 0)
         {
             if (m_user.Purse >= DataConverter.CDouble(m_pro.CautionMoney))
-                buser.MinusPurse(m_user.UserID, DataConverter.CDouble(m_pro.CautionMoney));
+                buser.MinusPurse(m_user.UserID, deposit = DataConverter.CDouble(m_pro.CautionMoney));
             else
             {
                 Response.Write("<script>alert('你的资金余额不够支付这次竞拍的保证金！请先充值！谢谢！');location.href='CompeteShop.aspx?id="+ViewState["id"]+"'</script>");
@@ -179,9 +180,9 @@ public partial class Store_CompeteShop : System.Web.UI.Page
         double m_max = 0;
         if (dt.Rows.Count > 0)
         {
-            m_max =double.Parse(dt.Rows[0]["PMoney"].ToString());
+            m_max = DataConverter.CDouble(dt.Rows[0]["PMoney"].ToString());
         }
-        if (Math.Round(m_max, 2) < Math.Round(double.Parse(this.txtMoney.Text.ToString()), 2) && Math.Round(decimal.Parse(this.txtMoney.Text.ToString()), 2) >= Math.Round(m_pro.ColonelMoney, 2))
+        if (Math.Round(m_max, 2) < Math.Round(DataConverter.CDouble(this.txtMoney.Text.ToString()), 2) && Math.Round(DataConverter.CDecimal(this.txtMoney.Text.ToString()), 2) >= Math.Round(m_pro.ColonelMoney, 2))
         {
             msc.AddTime = System.DateTime.Now;
             msc.PMoney =Math.Round(double.Parse(this.txtMoney.Text.ToString()),2);
@@ -194,6 +195,7 @@ public partial class Store_CompeteShop : System.Web.UI.Page
         }
         else
         {
+            buser.MinusPurse(m_user.UserID, -deposit);//无效出价退还本次扣除的保证金
             Fun.MessBox("你的价格低于最高竞拍价！是无效价格！请重新输入竞拍价格！",this.Page);
         }
     }

@@ -54,7 +54,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
             M_UserInfo mu = buser.GetUserByName(username);
             int userid = mu.UserID;//获取当前登录者的ID
 
-            if (HttpContext.Current.Request.Cookies["Shopby"] == null || HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"] == null || HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"] == "")
+            if (HttpContext.Current.Request.Cookies["Shopby"] == null || HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"] == null || HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"] == "" || ACl.FondCartno(HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"]).Select("Userid<>" + userid).Length > 0)
             {
                 string Onlyoneno = "";
                 Onlyoneno = "CT" + Convert.ToString(System.DateTime.Now.Year) + Convert.ToString(System.DateTime.Now.Month) + Convert.ToString(System.DateTime.Now.Day) + Convert.ToString(System.DateTime.Now.Hour) + Convert.ToString(System.DateTime.Now.Minute) + Convert.ToString(System.DateTime.Now.Second) + Convert.ToString(System.DateTime.Now.Millisecond);
@@ -144,7 +144,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
 
             //===================================判断批发价格 begin=======================================//
             string[] wholesalefirst;
-            wholesalefirst = wholesalesifo.Split(',');
+            wholesalefirst = (wholesalesifo + ",,").Split(',');
             string wholesalesfirstnum = wholesalefirst[0];
             string wholesalesfirstnum2 = wholesalefirst[1];
             string wholesalesfirstnum3 = wholesalefirst[2];
@@ -153,9 +153,9 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
             string[] sfinfo2 = wholesalesfirstnum2.Split('|');
             string[] sfinfo3 = wholesalesfirstnum3.Split('|');
 
-            double pronum1 = DataConverter.CDouble(sfinfo1[0]);
-            double pronum2 = DataConverter.CDouble(sfinfo2[0]);
-            double pronum3 = DataConverter.CDouble(sfinfo3[0]);
+            double pronum1 = sfinfo1.Length > 1 ? DataConverter.CDouble(sfinfo1[0]) : double.MaxValue;
+            double pronum2 = sfinfo2.Length > 1 ? DataConverter.CDouble(sfinfo2[0]) : double.MaxValue;
+            double pronum3 = sfinfo3.Length > 1 ? DataConverter.CDouble(sfinfo3[0]) : double.MaxValue;
 
             if (iswholesales == 1)           //批发开启于未开启
             {
@@ -339,7 +339,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
             }
             string OrderID = HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"].ToString();
             DataTable Reinfo = ACl.FondCartno(OrderID);
-            if (Reinfo.Rows.Count > 0)
+            if (Reinfo.Rows.Count > 0 && DataConverter.CLng(Reinfo.Rows[0]["Userid"]) == buser.GetLogin().UserID)
             {
                 int MainOrderID = DataConverter.CLng(Reinfo.Rows[0]["id"]);
                 //应该显示他的子ID。
@@ -441,6 +441,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
 
                 //第一步更新主车表
                 M_UserCart CCarinfo = ACl.GetCartByid(proidCartid);
+                if (CCarinfo.Userid != buser.GetLogin().UserID) break;
                 int Allpronum = CCarinfo.Pronum;
                 int Uppronum = Allpronum - del_num;
 

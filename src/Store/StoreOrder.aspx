@@ -41,7 +41,7 @@
             <asp:ListItem Value="定点服务" Text="定点服务（加收10元）" />
         </asp:RadioButtonList>
         <asp:TextBox ID="txtTimes" runat="server" />
-        <asp:HiddenField ID="hf" runat="server" Value="10" /></div>
+        <asp:HiddenField ID="hf" runat="server" /></div>
     <asp:HiddenField ID="ddPack" runat="server" />
     <asp:Button ID="Button1" runat="server" Text="提交订单" OnClick="Button1_Click" />
 </form>

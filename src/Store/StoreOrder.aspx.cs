@@ -71,6 +71,7 @@ public class StoreOrder : System.Web.UI.Page
         int _type = DataConverter.CLng(Request.QueryString["types"]);
         int packid = DataConverter.CLng(Request.QueryString["PackID"]);
         ddPack.Value = packid.ToString();
+        hf.Value = System.Configuration.ConfigurationManager.AppSettings["FixedServiceFee"];//定点服务费用由站点设置给出
         if (_type == 1) {//必达 设置时间   
             DelivDates.Visible = true; DelivTimes.Visible = true;
             txtTimes.Visible = true;
@@ -135,7 +136,7 @@ public class StoreOrder : System.Web.UI.Page
                     ListItem li = new ListItem();
                     li.Value = dr["id"].ToString();
                     li.Text = dr["Street"].ToString();
-                    if (dr["isDefault"].ToString().Trim() == "0") { defaults = DataConverter.CLng(dr["id"].ToString()); }
+                    if (dr["isDefault"].ToString().Trim() == "1") { defaults = DataConverter.CLng(dr["id"].ToString()); }
                     dddizhi.Items.Add(li);
                                                    
                 }
@@ -176,11 +177,18 @@ public class StoreOrder : System.Web.UI.Page
             function.WriteErrMsg("数据处理发生异常");
         }
         if (Page.IsValid == false) { return; }
+        foreach (DataRow row in borderBaseField.Select_Type(1).Rows)//必填的自定义字段在保存订单之前检查
+        {
+            if (DataConverter.CBool(row["IsNotNull"].ToString()) && string.IsNullOrEmpty(Page.Request.Form["txt_" + row["FieldName"]]))
+            {
+                function.WriteErrMsg(row["FieldAlias"].ToString() + "不能为空!");
+            }
+        }
             M_UserInfo muinfo = buser.GetUserByName(buser.GetLogin().UserName);
             int Userid = muinfo.UserID;
             string cartno = HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"];
             DataTable Dt = ACl.FondCartno(cartno);
-            if (Dt.Rows.Count > 0)
+            if (Dt.Rows.Count > 0 && DataConverter.CLng(Dt.Rows[0]["Userid"]) == Userid)
             {
                 int ID = DataConverter.CLng(Dt.Rows[0]["id"]);
 
@@ -194,7 +202,7 @@ public class StoreOrder : System.Web.UI.Page
                     if (model.JisuanFs == 1 && GroundingSt == 0)
                     {
                         int Storeke = model.Stock - num;
-                        if (Storeke <= 0)
+                        if (Storeke < 0)
                         {
                             CountNum++;
                             Errs = Errs + ProductDt.Rows[i]["Proname"] + "、";
@@ -212,7 +220,7 @@ public class StoreOrder : System.Web.UI.Page
                     string Getip = Dt.Rows[0]["Getip"].ToString();
                     double Allmoney = DataConverter.CDouble(Dt.Rows[0]["AllMoney"].ToString());
                     int Pronum = DataConverter.CLng(Dt.Rows[0]["Pronum"].ToString());
-                    string date1 = "DD" + Convert.ToString(DateTime.Now.Year) + Convert.ToString(DateTime.Now.Month) + Convert.ToString(DateTime.Now.Day) + Convert.ToString(DateTime.Now.Hour) + Convert.ToString(DateTime.Now.Minute) + Convert.ToString(DateTime.Now.Second) + Convert.ToString(DateTime.Now.Millisecond);
+                    string date1 = "DD" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
                         M_UserOrderList model2 = new M_UserOrderList();
                         model2.id = 0;
                         model2.Receiver = DataSecurity.FilterBadChar(Receiver.Text);
@@ -393,7 +401,7 @@ public class StoreOrder : System.Web.UI.Page
             {
                 for (int i = 1; i < Jiedao.Text.Split('市').Length; i++)
                 {
-                    mur.Street = Jiedao.Text.Split('市')[i];
+                    mur.Street = (i > 1 ? mur.Street + "市" : "") + Jiedao.Text.Split('市')[i];
                 }
                 if (Jiedao.Text.Split('市')[0].Split('省') != null && Jiedao.Text.Split('市')[0].Split('省').Length > 1)
                 {
