@@ -9,7 +9,7 @@ namespace ZoomLa.Components
     {
         public static SiteOption SiteOption
         {
-            get { return new SiteOption { TemplateDir = ConfigurationManager.AppSettings["TemplateDir"] }; }
+            get { return new SiteOption { TemplateDir = ConfigurationManager.AppSettings["TemplateDir"], FixedServiceFee = ConfigurationManager.AppSettings["FixedServiceFee"] }; }
         }
     }
 }

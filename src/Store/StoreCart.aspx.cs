@@ -339,7 +339,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
             }
             string OrderID = HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"].ToString();
             DataTable Reinfo = ACl.FondCartno(OrderID);
-            if (Reinfo.Rows.Count > 0 && DataConverter.CLng(Reinfo.Rows[0]["Userid"]) == buser.GetLogin().UserID)
+            if (Reinfo.Rows.Count > 0 && Reinfo.Rows[0]["Username"].ToString() == username)
             {
                 int MainOrderID = DataConverter.CLng(Reinfo.Rows[0]["id"]);
                 //应该显示他的子ID。
@@ -441,7 +441,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
 
                 //第一步更新主车表
                 M_UserCart CCarinfo = ACl.GetCartByid(proidCartid);
-                if (CCarinfo.Userid != buser.GetLogin().UserID) break;
+                if (CCarinfo.Username != username) break;
                 int Allpronum = CCarinfo.Pronum;
                 int Uppronum = Allpronum - del_num;
 

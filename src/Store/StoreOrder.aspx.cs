@@ -71,7 +71,7 @@ public class StoreOrder : System.Web.UI.Page
         int _type = DataConverter.CLng(Request.QueryString["types"]);
         int packid = DataConverter.CLng(Request.QueryString["PackID"]);
         ddPack.Value = packid.ToString();
-        hf.Value = System.Configuration.ConfigurationManager.AppSettings["FixedServiceFee"];//定点服务费用由站点设置给出
+        hf.Value = ZoomLa.Components.SiteConfig.SiteOption.FixedServiceFee;//定点服务费用由站点设置给出
         if (_type == 1) {//必达 设置时间   
             DelivDates.Visible = true; DelivTimes.Visible = true;
             txtTimes.Visible = true;
