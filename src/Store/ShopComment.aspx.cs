@@ -28,10 +28,6 @@ public partial class Store_ShopComment : System.Web.UI.Page
     B_User buser = new B_User();
     B_ShopCommentary scbll = new B_ShopCommentary();
     #endregion
-    /// <summary>
-    /// These instance fields are reset on every request, so each handler reads ID and ComType from
-    /// the query string again.
-    /// </summary>
     private int m_type;
     private int m_ItemID;
     private string m_Title;
@@ -41,8 +37,6 @@ public partial class Store_ShopComment : System.Web.UI.Page
         if (!Page.IsPostBack)
         {
             m_ItemID = String.IsNullOrEmpty(Request.QueryString["ID"]) ? 0 : DataConverter.CLng(Request.QueryString["ID"]);
-            // A missing ComType passes null to Convert.ToInt32, which gives 0, so the product case
-            // is the default; a non-numeric value throws.
             m_type = Convert.ToInt32(Request.QueryString["ComType"]);
             if (m_ItemID <= 0)
             {
@@ -61,7 +55,6 @@ public partial class Store_ShopComment : System.Web.UI.Page
         m_ItemID = String.IsNullOrEmpty(Request.QueryString["ID"]) ? 0 : DataConverter.CLng(Request.QueryString["ID"]);
         m_type = Convert.ToInt32(Request.QueryString["ComType"]);
         DataTable dt = scbll.GetShopCommentaryByTypeAndID(m_type, m_ItemID);
-        // The label shows the number of rows returned, so three comments show "3".
         Label1.Text = dt.Rows.Count.ToString();
 
         Repeater1.DataSource = dt;
@@ -76,8 +69,6 @@ public partial class Store_ShopComment : System.Web.UI.Page
             m_type = Convert.ToInt32(Request.QueryString["ComType"]);
             string UserName = buser.GetLogin().UserName;
             M_ShopCommentary model = new M_ShopCommentary();
-            // Every field first gets an empty default; the lines below then overwrite the user,
-            // title, content, score, time and IP.
             model.ID = 0;
             model.Storeid = m_ItemID;
             model.ProName = "";
@@ -98,16 +89,12 @@ public partial class Store_ShopComment : System.Web.UI.Page
             model.ComUser = UserName;
             model.Comtitle = txttitle.Text;
             model.ComContent = TxtContents.Text;
-            // The selected score is stored in ComOption, and the list reads it back through GetPK,
-            // where 1, 2 and 3 mean good, neutral and bad.
             model.ComOption = Convert.ToInt32(DDLScore.Text);
             model.Addtime = DateTime.Now;
             model.Istopic = true;
             model.Istrue = true;
             model.Putip = Request.ServerVariables["REMOTE_ADDR"].ToString();
 
-            // Only one of Proid, CUserid and COrderid gets the item ID, and the other two stay 0.
-            // A ComType outside 0–2 leaves all three at 0, while Storeid still holds the ID.
             switch (m_type)
             {
                 case 0://商品评论
@@ -127,15 +114,9 @@ public partial class Store_ShopComment : System.Web.UI.Page
             scbll.AddShopCommentary(model);
 
             Response.Write("<script language=\"javascript\" type=\"text/javascript\">alert(\"评论添加成功\")</script>");
-            // Rebinding after the insert shows the new comment and the new count in this same
-            // response.
             RepBind();
         }
     }
-    /// <summary>
-    /// Any score other than "1", "2" or "3", such as "0" or an empty string, gets the fallback
-    /// label.
-    /// </summary>
     public string GetPK(string pk)
     {
         switch (pk)
