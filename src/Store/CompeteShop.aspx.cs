@@ -182,10 +182,10 @@ public partial class Store_CompeteShop : System.Web.UI.Page
         {
             m_max = DataConverter.CDouble(dt.Rows[0]["PMoney"].ToString());
         }
-        if (Math.Round(m_max, 2) < Math.Round(DataConverter.CDouble(this.txtMoney.Text.ToString()), 2) && Math.Round(DataConverter.CDecimal(this.txtMoney.Text.ToString()), 2) >= Math.Round(m_pro.ColonelMoney, 2))
+        if (Math.Round(m_max, 2) < Math.Round(DataConverter.CDouble(this.txtMoney.Text), 2) && Math.Round(DataConverter.CDecimal(this.txtMoney.Text), 2) >= Math.Round(m_pro.ColonelMoney, 2))
         {
             msc.AddTime = System.DateTime.Now;
-            msc.PMoney =Math.Round(double.Parse(this.txtMoney.Text.ToString()),2);
+            msc.PMoney =Math.Round(double.Parse(this.txtMoney.Text),2);
             msc.ProID = int.Parse(ViewState["id"].ToString());
             msc.UserID = m_user.UserID;
             msc.ShopType = 2;

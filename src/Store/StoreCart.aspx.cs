@@ -82,9 +82,9 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
             if (ReCarinfo.Rows.Count < 1)
             {
                 Carinfo.id = 0;
-                Carinfo.Username = username.ToString();
-                Carinfo.Cartid = OrderG.ToString();
-                Carinfo.Userid = DataConverter.CLng(userid);
+                Carinfo.Username = username;
+                Carinfo.Cartid = OrderG;
+                Carinfo.Userid = userid;
                 Carinfo.Addtime = System.DateTime.Now;
                 Carinfo.ColonelTime = System.DateTime.Now;
                 Carinfo.Getip = getIP();
@@ -185,10 +185,10 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
             decimal Carpronum = proinfo.Rate;//如果为折扣则表示打折率
             switch (Rateset)
             {
-                case 1: tomalJiage = (decimal)(jiage - jiage * (Carpronum / 100)); break;
-                case 2: tomalJiage = (decimal)jiage; break;
-                case 3: tomalJiage = (decimal)(jiage + jiage * (Carpronum / 100)); break;
-                case 4: tomalJiage = (decimal)jiage; break;
+                case 1: tomalJiage = jiage - jiage * (Carpronum / 100); break;
+                case 2: tomalJiage = jiage; break;
+                case 3: tomalJiage = jiage + jiage * (Carpronum / 100); break;
+                case 4: tomalJiage = jiage; break;
             }
 
             int pcartall = 0;
@@ -232,9 +232,9 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                     }
                     bll.ProUpStock(proinfo.ID, stock);
                     Carinfo.id = RCartID;
-                    Carinfo.Username = RUsername.ToString();
-                    Carinfo.Cartid = RCartd.ToString();
-                    Carinfo.Userid = DataConverter.CLng(ROserid);
+                    Carinfo.Username = RUsername;
+                    Carinfo.Cartid = RCartd;
+                    Carinfo.Userid = ROserid;
                     Carinfo.Addtime = RAddtime;
                     Carinfo.Getip = getIP();
                     Carinfo.AllMoney = RAllMoney + DataConverter.CDouble(tomalJiage);
@@ -264,9 +264,9 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                         bll.ProUpStock(proinfo.ID, stock);
                         //累加到主车购物车
                         Carinfo.id = RCartID;
-                        Carinfo.Username = RUsername.ToString();
-                        Carinfo.Cartid = RCartd.ToString();
-                        Carinfo.Userid = DataConverter.CLng(ROserid);
+                        Carinfo.Username = RUsername;
+                        Carinfo.Cartid = RCartd;
+                        Carinfo.Userid = ROserid;
                         Carinfo.Addtime = RAddtime;
                         Carinfo.Getip = getIP();
                         Carinfo.AllMoney = RAllMoney + DataConverter.CDouble(tomalJiage);
@@ -288,9 +288,9 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                         }
                         bll.ProUpStock(proinfo.ID, stock);
                         Carinfo.id = RCartID;
-                        Carinfo.Username = RUsername.ToString();
-                        Carinfo.Cartid = RCartd.ToString();
-                        Carinfo.Userid = DataConverter.CLng(ROserid);
+                        Carinfo.Username = RUsername;
+                        Carinfo.Cartid = RCartd;
+                        Carinfo.Userid = ROserid;
                         Carinfo.Addtime = RAddtime;
                         Carinfo.Getip = getIP();
                         Carinfo.AllMoney = RAllMoney + DataConverter.CDouble(tomalJiage);
@@ -417,7 +417,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                 {
                     Suanjiage = Suanjiage + ".00";
                 }
-                alljiage.Text = Suanjiage.ToString();
+                alljiage.Text = Suanjiage;
             }
         }
 
@@ -547,7 +547,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
         string temph = "";
         if (type == "1")
         {
-            temph = DataConverter.CDouble(Math.Round(proinfo.ShiPrice, 2)).ToString();
+            temph = Math.Round(proinfo.ShiPrice, 2).ToString();
         }
         if (type == "2")
         {
@@ -575,7 +575,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
         int cstype;
         string mystr = "";
 
-        cstype = DataConverter.CLng(newsproClass.ToString());
+        cstype = newsproClass;
 
         if (cstype == 2)
         {
@@ -647,7 +647,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
             string FestPeriodSt = M.FestPeriod;
             string[] AreaArr;
             AreaArr = FestPeriodSt.Split('|');
-            pjjj = (ZoomLa.Common.DataConverter.CDouble(M.LinPrice));
+            pjjj = M.LinPrice;
 
             if (AreaArr != null && AreaArr.Length > 1)
             {
@@ -680,17 +680,17 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                                 }
                             }
                         else
-                            pjjj = (DataConverter.CDouble(M.LinPrice));
+                            pjjj = M.LinPrice;
                     }
                 }
                 else
                 {
-                    pjjj = (DataConverter.CDouble(M.LinPrice));
+                    pjjj = M.LinPrice;
                 }
             }
             else
             {
-                pjjj = (DataConverter.CDouble(M.LinPrice));
+                pjjj = M.LinPrice;
             }
 
         }

@@ -80,7 +80,7 @@ public class StoreOrder : System.Web.UI.Page
         } 
         if(!IsPostBack)
         {
-          Phone.Text = muinfo.Mobile.ToString();
+          Phone.Text = muinfo.Mobile;
           DataTable NewsTable = Pll.GetPayPlatAll();
           DataView yourdefaultview = NewsTable.DefaultView;
           
@@ -257,7 +257,7 @@ public class StoreOrder : System.Web.UI.Page
                         model2.packID = DataConverter.CLng(ddPack.Value);
                         model2.AddTime = DateTime.Now;
                         model2.AddUser = buser.GetLogin().UserName;
-                        model2.Userid = DataConverter.CLng(Userid);
+                        model2.Userid = Userid;
                         model2.ReceiTime = DataConverter.CDate(txtDatas.Text);
                         model2.Deveryinfo = rblTime.Text + "|" + BaseClass.Htmlcode(txtTimes.Text);//定点服务时间配置                    
                         if(rblTime.Text=="定点服务")//定点服务费用计算
@@ -428,7 +428,7 @@ public class StoreOrder : System.Web.UI.Page
     {
         M_Node nodeinfo = bnode.GetNodeXML(NodeID);
         int parentid = nodeinfo.ParentID;
-        if (DataConverter.CLng(nodeinfo.ParentID) > 0)
+        if (nodeinfo.ParentID > 0)
         {
             GetNo(nodeinfo.ParentID);
         }
