@@ -21,7 +21,6 @@ public partial class Store_BuildupShop : System.Web.UI.Page
     {
         DataSecurity.StartProcessRequest();
         buser.CheckIsLogin();
-        string username = buser.GetLogin().UserName;
         ViewState["id"] = Request.QueryString["id"];
         string Message = Request.QueryString["message"];
 
@@ -81,7 +80,6 @@ public partial class Store_BuildupShop : System.Web.UI.Page
                 this.Allnum.Text = list.DefaultView.Count.ToString();
 
                 int showdownpage = objPds1.PageCount;
-                int showcurrentpage = objPds1.CurrentPageIndex;
 
                 int shownextpage = CurrentPage - 1;
                 int showotherpage = CurrentPage + 1;

@@ -23,7 +23,6 @@ public partial class Store_CompeteShop : System.Web.UI.Page
     {
         DataSecurity.StartProcessRequest();
         buser.CheckIsLogin();
-        string name = buser.GetLogin().UserName;
         ViewState["id"]=Request.QueryString["id"];
         string message = Request.QueryString["message"];
         if (!string.IsNullOrEmpty(message))

@@ -31,8 +31,6 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
         int pronum = DataConverter.CLng(Request.QueryString["Pronum"]);
         int pid = DataConverter.CLng(Request.QueryString["id"]);
         string message = Request.QueryString["message"];
-        string types = Request.QueryString["types"];
-        string sid = Request.QueryString["SID"];
         string Message = ""; string M2 = "";
         if (!string.IsNullOrEmpty(message))
         {
@@ -50,15 +48,12 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
 
             M_UserCart Carinfo = new M_UserCart();
             M_UserCartPro Carinfopro = new M_UserCartPro();
-            M_UserProduct Proinfo = new M_UserProduct();
             M_UserInfo mu = buser.GetUserByName(username);
             int userid = mu.UserID;//获取当前登录者的ID
 
             if (HttpContext.Current.Request.Cookies["Shopby"] == null || HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"] == null || HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"] == "" || ACl.FondCartno(HttpContext.Current.Request.Cookies["Shopby"]["OrderNo"]).Select("Userid<>" + userid).Length > 0)
             {
-                string Onlyoneno = "";
-                Onlyoneno = "CT" + Convert.ToString(System.DateTime.Now.Year) + Convert.ToString(System.DateTime.Now.Month) + Convert.ToString(System.DateTime.Now.Day) + Convert.ToString(System.DateTime.Now.Hour) + Convert.ToString(System.DateTime.Now.Minute) + Convert.ToString(System.DateTime.Now.Second) + Convert.ToString(System.DateTime.Now.Millisecond);
-                String OrderPrefix = Onlyoneno.ToString();
+                String OrderPrefix = "CT" + Convert.ToString(System.DateTime.Now.Year) + Convert.ToString(System.DateTime.Now.Month) + Convert.ToString(System.DateTime.Now.Day) + Convert.ToString(System.DateTime.Now.Hour) + Convert.ToString(System.DateTime.Now.Minute) + Convert.ToString(System.DateTime.Now.Second) + Convert.ToString(System.DateTime.Now.Millisecond);
                 String OrderName = StringHelper.MD5A(OrderPrefix, 10, 6);
                 String OrderTime1 = System.DateTime.Now.ToString();
                 String OrderTimestring = StringHelper.MD5A(OrderTime1, 5, 10);
@@ -99,7 +94,6 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                 RCartd = RCarinfo.Rows[0]["Cartid"].ToString();
                 ROserid = DataConverter.CLng(RCarinfo.Rows[0]["Userid"].ToString());
                 RAddtime = DataConverter.CDate(RCarinfo.Rows[0]["Addtime"].ToString());
-                string RIp = RCarinfo.Rows[0]["Getip"].ToString();
                 RAllMoney = DataConverter.CDouble(RCarinfo.Rows[0]["AllMoney"].ToString());
                 RPronum = DataConverter.CLng(RCarinfo.Rows[0]["Pronum"].ToString());
 
@@ -113,7 +107,6 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                 RCartd = ReCarinfo.Rows[0]["Cartid"].ToString();
                 ROserid = DataConverter.CLng(ReCarinfo.Rows[0]["Userid"].ToString());
                 RAddtime = DataConverter.CDate(ReCarinfo.Rows[0]["Addtime"].ToString());
-                string RIp = ReCarinfo.Rows[0]["Getip"].ToString();
                 RAllMoney = DataConverter.CDouble(ReCarinfo.Rows[0]["AllMoney"].ToString());
                 RPronum = DataConverter.CLng(ReCarinfo.Rows[0]["Pronum"].ToString());
 
@@ -134,8 +127,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
             }
             else { Toppronum = pronum; }
 
-            decimal DjPrice = new Decimal(0);
-            DjPrice = DataConverter.CDecimal(GetUserShiPrice(proinfo.ID.ToString()));
+            decimal DjPrice = DataConverter.CDecimal(GetUserShiPrice(proinfo.ID.ToString()));
 
             //=================================批发============================//：：：：包括大小：：：
             int iswholesales = proinfo.Wholesales;
@@ -191,7 +183,6 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                 case 4: tomalJiage = jiage; break;
             }
 
-            int pcartall = 0;
             bool CartIDIsFond = false;
             Carinfopro = Cll.GetSelect(proinfo.ID, RCartID);
 
@@ -358,7 +349,6 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                 Allnum.Text = RCarinfo.DefaultView.Count.ToString();
                 int MaxpageNum;
                 MaxpageNum = objPds1.PageCount;
-                int Pagenow = objPds1.CurrentPageIndex;
                 int URLaPreviouspage = CurPage1;
                 int URLaNextpage = currentpage + 1;
                 int URLaEndpage = MaxpageNum;
@@ -405,7 +395,6 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                 double CarAllJiage = 0;
                 for (int i = 0; i < cartupnum; i++)
                 {
-                    int proAllnum = DataConverter.CLng(RCarinfo.Rows[i]["Pronum"].ToString());
                     double carPF = Convert.ToDouble(RCarinfo.Rows[i]["AllMoney"]);
                     CarAllJiage += carPF;
                 }
@@ -542,7 +531,6 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
     {
 
         int id = DataConverter.CLng(proid);
-        int ttype = DataConverter.CLng(type);
         M_UserProduct proinfo = bll.GetproductByid(id);
         string temph = "";
         if (type == "1")

@@ -213,13 +213,7 @@ public class StoreOrder : System.Web.UI.Page
                 if (CountNum == 0)
                 {
                     int CartID = DataConverter.CLng(Dt.Rows[0]["id"].ToString());
-                    string username = Dt.Rows[0]["Username"].ToString();
-                    string Cartid = Dt.Rows[0]["Cartid"].ToString();
-                    int Userid1 = DataConverter.CLng(Dt.Rows[0]["Userid"].ToString());
-                    DateTime Addtime = DataConverter.CDate(Dt.Rows[0]["Addtime"].ToString());
-                    string Getip = Dt.Rows[0]["Getip"].ToString();
                     double Allmoney = DataConverter.CDouble(Dt.Rows[0]["AllMoney"].ToString());
-                    int Pronum = DataConverter.CLng(Dt.Rows[0]["Pronum"].ToString());
                     string date1 = "DD" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
                         M_UserOrderList model2 = new M_UserOrderList();
                         model2.id = 0;
@@ -427,7 +421,6 @@ public class StoreOrder : System.Web.UI.Page
     public void GetNo(int NodeID)
     {
         M_Node nodeinfo = bnode.GetNodeXML(NodeID);
-        int parentid = nodeinfo.ParentID;
         if (nodeinfo.ParentID > 0)
         {
             GetNo(nodeinfo.ParentID);
