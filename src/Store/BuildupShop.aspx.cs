@@ -81,7 +81,7 @@ public partial class Store_BuildupShop : System.Web.UI.Page
 
                 int showdownpage = objPds1.PageCount;
 
-                int shownextpage = CurrentPage - 1;
+                int showprevpage = CurrentPage - 1;
                 int showotherpage = CurrentPage + 1;
 
                 int showlastpage = showdownpage;
@@ -92,16 +92,16 @@ public partial class Store_BuildupShop : System.Web.UI.Page
                 }
                 else
                     Downpage.Enabled = true;
-                if (shownextpage <= 0)
+                if (showprevpage <= 0)
                 {
-                    shownextpage = 0;
+                    showprevpage = 0;
                     Nextpage.Enabled = false;
                 }
                 else
                     Nextpage.Enabled = true;
                 string linkMessage = HttpUtility.UrlEncode(Message);
                 Toppage.Text = "<a href=?Currentpage=0&id=" + ViewState["id"] + "&message=" + linkMessage + ">首页</a>";
-                Nextpage.Text = "<a href=?Currentpage=" + shownextpage.ToString() + "&&id=" + ViewState["id"] + "&message=" + linkMessage + ">上一页</a>";
+                Nextpage.Text = "<a href=?Currentpage=" + showprevpage.ToString() + "&&id=" + ViewState["id"] + "&message=" + linkMessage + ">上一页</a>";
                 Downpage.Text = "<a href=?Currentpage=" + showotherpage.ToString() + "&id=" + ViewState["id"] + "&message=" + linkMessage + ">下一页</a>";
                 Endpage.Text = "<a href=?Currentpage=" + showlastpage.ToString() + "&id=" + ViewState["id"] + "&message=" + linkMessage + ">尾页</a>";
 

@@ -174,12 +174,12 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
             Decimal jiage = DjPrice * Toppronum;
 
             int Rateset = proinfo.Rateset;
-            decimal Carpronum = proinfo.Rate;//如果为折扣则表示打折率
+            decimal Rate = proinfo.Rate;//如果为折扣则表示打折率
             switch (Rateset)
             {
-                case 1: tomalJiage = jiage - jiage * (Carpronum / 100); break;
+                case 1: tomalJiage = jiage - jiage * (Rate / 100); break;
                 case 2: tomalJiage = jiage; break;
-                case 3: tomalJiage = jiage + jiage * (Carpronum / 100); break;
+                case 3: tomalJiage = jiage + jiage * (Rate / 100); break;
                 case 4: tomalJiage = jiage; break;
             }
 
@@ -629,29 +629,29 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
     {
 
         M_UserProduct M = bll.GetproductByid(DataConverter.CLng(pid));
-        double pjjj = 0;
+        double price = 0;
         if (M != null && M.ID > 0)
         {
             string FestPeriodSt = M.FestPeriod;
             string[] AreaArr;
             AreaArr = FestPeriodSt.Split('|');
-            pjjj = M.LinPrice;
+            price = M.LinPrice;
 
             if (AreaArr != null && AreaArr.Length > 1)
             {
                 if ((ZoomLa.Common.DataConverter.CDate(AreaArr[0]) <= System.DateTime.Now) && ((ZoomLa.Common.DataConverter.CDate(AreaArr[1]) >= System.DateTime.Now)) && M.FestlPrice > 0)            //时间判断.          
                 {
-                    pjjj = (M.FestlPrice);            //节日打折
+                    price = M.FestlPrice;            //节日打折
                 }
                 else if ((System.DateTime.Now.AddDays(M.bookDay) >= ZoomLa.Common.DataConverter.CDate(AreaArr[0])) && ((System.DateTime.Now.AddDays(M.bookDay) <= ZoomLa.Common.DataConverter.CDate(AreaArr[1]))) && M.BookPrice > 0)        // 预订打折
                 {
-                    pjjj = (M.BookPrice);                //预订打折
+                    price = M.BookPrice;                //预订打折
                 }
                 else if (!string.IsNullOrEmpty(M.UserPrice) && buser.CheckLogin())  // 会员登陆
                 {
                     if (M.UserType == 0 && (DataConverter.CDouble(M.UserPrice) > 0))//未开启级别用户
                     {
-                        pjjj = (DataConverter.CDouble(M.UserPrice));
+                        price = DataConverter.CDouble(M.UserPrice);
                     }
                     else
                     {
@@ -664,24 +664,24 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
                                 string[] UPTT = UParr.Split('|');
                                 if (UPTT != null && UPTT.Length > 1 && DataConverter.CLng(UPTT[0]) == buser.GetLogin().GroupID && DataConverter.CDouble(UPTT[1]) > 0)
                                 {
-                                    pjjj = DataConverter.CDouble(UPTT[1]);
+                                    price = DataConverter.CDouble(UPTT[1]);
                                 }
                             }
                         else
-                            pjjj = M.LinPrice;
+                            price = M.LinPrice;
                     }
                 }
                 else
                 {
-                    pjjj = M.LinPrice;
+                    price = M.LinPrice;
                 }
             }
             else
             {
-                pjjj = M.LinPrice;
+                price = M.LinPrice;
             }
 
         }
-        return pjjj;
+        return price;
     }
 }
