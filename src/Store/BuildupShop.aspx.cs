@@ -43,7 +43,7 @@ public partial class Store_BuildupShop : System.Web.UI.Page
                 ColonelMoney = lblProMoney.Text;
                 lblBuildupMoney.Text = Math.Round(info.CautionMoney, 2).ToString();
                 lblnum.Text = info.ColonelNum != 0 ? info.ColonelNum.ToString() : "0";
-                lblParticipatenum.Text = info.ColonelNowNum != 0 ? info.ColonelNowNum.ToString() : "0"; ;
+                lblParticipatenum.Text = info.ColonelNowNum != 0 ? info.ColonelNowNum.ToString() : "0";
 
                 if (info.ColoneState == 3)
                 {
@@ -73,7 +73,7 @@ public partial class Store_BuildupShop : System.Web.UI.Page
                 objPds1.DataSource = list.DefaultView;
                 objPds1.AllowPaging = true;
                 objPds1.PageSize = 10;
-                objPds1.CurrentPageIndex = CurrentPage - 1; ;
+                objPds1.CurrentPageIndex = CurrentPage - 1;
                 cartinfo.DataSource = objPds1;
                 cartinfo.DataBind();
 

@@ -483,7 +483,7 @@ public partial class StoreCart : System.Web.UI.Page, System.Web.SessionState.IRe
         }
         if (userIP == null || userIP == string.Empty)
         {
-            userIP = HttpContext.Current.Request.UserHostAddress; ;
+            userIP = HttpContext.Current.Request.UserHostAddress;
         }
         if (userIP == null || userIP == string.Empty)
         {
