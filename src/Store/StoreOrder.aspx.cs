@@ -177,11 +177,16 @@ public class StoreOrder : System.Web.UI.Page
             function.WriteErrMsg("数据处理发生异常");
         }
         if (Page.IsValid == false) { return; }
-        foreach (DataRow row in borderBaseField.Select_Type(1).Rows)//必填的自定义字段在保存订单之前检查
+        DataTable DT = borderBaseField.Select_Type(1);
+        foreach (DataRow row2 in DT.Rows)//必填的自定义字段在保存订单之前检查
         {
-            if (DataConverter.CBool(row["IsNotNull"].ToString()) && string.IsNullOrEmpty(Page.Request.Form["txt_" + row["FieldName"]]))
+            if (DataConverter.CBool(row2["IsNotNull"].ToString()))
             {
-                function.WriteErrMsg(row["FieldAlias"].ToString() + "不能为空!");
+                if (string.IsNullOrEmpty(Page.Request.Form["txt_" + (row2["FieldName"].ToString())]) || Page.Request.Form["txt_" + (row2["FieldName"].ToString())] == "")
+                {
+                    function.WriteErrMsg(row2["FieldAlias"].ToString() + "不能为空!");
+                    Response.End();
+                }
             }
         }
             M_UserInfo muinfo = buser.GetUserByName(buser.GetLogin().UserName);
@@ -281,7 +286,6 @@ public class StoreOrder : System.Web.UI.Page
                                 int OrID = DataConverter.CLng(NewsTable.Rows[0]["id"]);
                                 Cll.UpCartProorcode(OrID, CartID);
                                 ACl.DeleteByID(CartID);
-                                DataTable DT = borderBaseField.Select_Type(1);
                                 DataTable OrderDataTable = new DataTable();
                                 DataRow OrderDataRow;
                                 DataColumn dcFieldName = new DataColumn("FieldName", System.Type.GetType("System.String"));
@@ -295,14 +299,6 @@ public class StoreOrder : System.Web.UI.Page
                                   
                                     foreach (DataRow row2 in DT.Rows)
                                     {
-                                            if (DataConverter.CBool(row2["IsNotNull"].ToString()))
-                                            {
-                                                if (string.IsNullOrEmpty(Page.Request.Form["txt_" + (row2["FieldName"].ToString())]) || Page.Request.Form["txt_" + (row2["FieldName"].ToString())] == "")
-                                                {
-                                                    function.WriteErrMsg(row2["FieldAlias"].ToString() + "不能为空!");
-                                                    Response.End();
-                                                }
-                                            }
                                         if (row2["FieldType"].ToString() == "FileType")
                                         {
                                             string[] OPt = row2["Content"].ToString().Split(',');
